@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PlaySFXOnStart : MonoBehaviour
+{
+    public string sfx;
+
+    void Start()
+    {
+        GlobalAudioPlayer.PlaySFXAtPosition(sfx, transform.position, transform);
+        // Assumes the played effect ends up as this object's first child, carrying an AudioSource.
+        GlobalAudioPlayer.audioPlayer._list.Add(transform.GetChild(0).GetComponent<AudioSource>());
+        // Registered before muting, so the shared list holds muted sources too.
+        if (!GameSettings.isSounds)
+        {
+            transform.GetChild(0).GetComponent<AudioSource>().mute = true;
+        }
+    }
+}
