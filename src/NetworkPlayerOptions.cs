@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NetworkPlayerOptions : MonoBehaviour
+{
+    public bool isLocalPlayer;
+}

@@ -1,0 +1,5 @@
+public enum SpawnArea
+{
+    Left,
+    Right
+}
