@@ -31,6 +31,7 @@ public class GameServer
 
     readonly TcpListener listener;
     readonly List<Player> searching = new List<Player>();
+    readonly List<TcpClient> clients = new List<TcpClient>();
     readonly object gate = new object();
     readonly Random random = new Random();
     readonly int levels;
@@ -58,12 +59,32 @@ public class GameServer
         Thread.Sleep(Timeout.Infinite);
     }
 
+    // Closes the port and every connection, as a server that goes down.
+    public void Stop()
+    {
+        listener.Stop();
+        lock (gate)
+        {
+            clients.ForEach(c => c.Close());
+        }
+    }
+
     void Accept()
     {
-        while (true)
+        try
         {
-            TcpClient client = listener.AcceptTcpClient();
-            new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            while (true)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                lock (gate)
+                {
+                    clients.Add(client);
+                }
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+        catch (SocketException)
+        {
         }
     }
 
@@ -82,7 +103,7 @@ public class GameServer
                 }
             }
         }
-        catch (IOException)
+        catch (Exception)
         {
         }
         lock (gate)
