@@ -64,6 +64,8 @@ public static class Program
                 // As the menu's level buttons do: a scene chosen by name is played solo.
                 GameManager.isOnline = GameManager.isOnlineWithAI = false;
                 SceneManager.LoadScene(arg);
+                // One frame loads it, the next starts it.
+                Host.Run(1);
                 break;
             case "click":
                 gm.OnClickButon(arg);
@@ -161,5 +163,11 @@ public static class Program
             Console.WriteLine("slider " + slider.name + " " + slider.value.ToString("0.00"));
         }
         Console.WriteLine("colliders " + Object.FindObjectsOfType<Collider>().Length);
+        Console.WriteLine("sounds playing: " + string.Join(", ", Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying)
+            .Select(a => a.clip.name + (a.mute ? " (muted)" : ""))));
+        foreach (ButtonPressEffect button in Object.FindObjectsOfType<ButtonPressEffect>().Where(b => b.transform.localScale.x != 1))
+        {
+            Console.WriteLine("pressed " + button.name + ", scale " + button.transform.localScale.x);
+        }
     }
 }

@@ -59,6 +59,7 @@ public class DuelTests : GameTest
         Assert.Equal(left ? DIRECTION.Right : DIRECTION.Left, player.GetComponent<PlayerMovement>().currentDirection);
         Assert.False(Gm.Loading.activeSelf);
         Assert.False(GameObject.Find("EnemyWaveSystem"));
+        Assert.Equal(GameSettings.instance.PlayerFeatures[1].power, opponent.power);
     }
 
     [Fact]

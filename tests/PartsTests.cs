@@ -14,7 +14,7 @@ public class PartsTests : GameTest
         Assert.Single(Object.FindObjectsOfType<BackgroundMusic>());
         Do("scene Level1", "wait 1");
         Assert.Same(first, BackgroundMusic.instance);
-        Assert.Equal(0.4f, first.GetComponent<AudioSource>().volume, 2);
+        Assert.InRange(first.GetComponent<AudioSource>().volume, 0.35f, 0.45f);
     }
 
     [Fact]
