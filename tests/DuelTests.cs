@@ -72,6 +72,7 @@ public class DuelTests : GameTest
         Do("wait 0.2");
         Assert.Equal("Victory", Gm.MPGameOver_Title.text);
         Assert.Equal(3, Tickets);
+        Assert.Equal("Fight Again (15)", Gm.MP_Counter_1.text);
 
         Do("wait 16.5");
         Assert.Equal("Fight Again (0)", Gm.MP_Counter_1.text);
@@ -152,7 +153,7 @@ public class DuelTests : GameTest
         Thread.Sleep(300);
         Scenes.Start("Level1");
         GameSettings.instance.ServerPort = server.Port;
-        Tickets = 1;
+        Tickets = 2;
         Do("click MP_SearchNewMatch");
         Assert.StartsWith("Matched|1|Left", peer.Expect("Matched"));
         Until(() => Scene == "Level1" && Gm.IsReadyMy);
@@ -163,9 +164,16 @@ public class DuelTests : GameTest
         Assert.Equal("Bora", Gm.PlayerNickText.text);
         Assert.True(Gm.OpponentImage.transform.parent.GetComponent<HealthBar>().isPlayer);
 
+        Do("click Gameover_FightAgain");
+        Assert.Equal("FightAgain", peer.Expect("FightAgain"));
+        Assert.False(Gm.FightAgainButton.interactable);
+        peer.Send("FightAgain_No");
+        Until(() => !Gm.Loading.activeSelf);
+
         // Without tickets a rematch is declined for both sides.
         peer.Send("SendFightAgain");
         Until(() => Gm.FightAgainDialog.activeSelf);
+        Tickets = 0;
         Do("click FightAgainDialog_Yes");
         peer.Expect("FightAgain_No");
         Assert.Equal("No Ticket", Gm.DialogTitle.text);
