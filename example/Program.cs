@@ -64,8 +64,6 @@ public static class Program
                 // As the menu's level buttons do: a scene chosen by name is played solo.
                 GameManager.isOnline = GameManager.isOnlineWithAI = false;
                 SceneManager.LoadScene(arg);
-                // One frame loads it, the next starts it.
-                Host.Run(1);
                 break;
             case "click":
                 gm.OnClickButon(arg);
@@ -126,7 +124,8 @@ public static class Program
                 Console.WriteLine("Unknown command: " + line);
                 return true;
         }
-        Host.Run(1);
+        // A scene that the command loads is built at the end of the first frame and started in the next.
+        Host.Run(2);
         return true;
     }
 
