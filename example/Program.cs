@@ -49,7 +49,6 @@ public static class Program
         while ((line = Console.ReadLine()) != null && Command(line))
         {
         }
-        PlayerPrefs.Save();
         Network_Manager.Dispose(false);
     }
 

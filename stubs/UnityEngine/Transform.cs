@@ -25,11 +25,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public void SetParent(Transform newParent)
         {
             if (_parent is not null)

@@ -29,11 +29,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Quaternion
@@ -51,11 +46,6 @@ namespace UnityEngine
         public float r, g, b, a;
 
         public static readonly Color white = new Color { r = 1, g = 1, b = 1, a = 1 };
-
-        public override string ToString()
-        {
-            return "RGBA(" + r.ToString("0.00") + ", " + g.ToString("0.00") + ", " + b.ToString("0.00") + ", " + a.ToString("0.00") + ")";
-        }
     }
 
     public struct Color32
