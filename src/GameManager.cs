@@ -630,6 +630,13 @@ public class GameManager : MonoBehaviour
 
     public void OnClickWatchVideo()
     {
+        // With no AdsManager the revive is offered as if an ad were ready, so it is granted directly.
+        if (!AdsManager.instance)
+        {
+            ReBorn();
+            isHeart = false;
+            return;
+        }
         AdsManager.instance.ShowUnityAds(_video =>
         {
             // Only a completed video revives the player. A skipped or failed ad falls back to the

@@ -6,6 +6,11 @@ public class PlaySFXOnStart : MonoBehaviour
 
     void Start()
     {
+        // Without an audio player or an effect name no child effect is spawned, so there is nothing to register.
+        if (GlobalAudioPlayer.audioPlayer == null || sfx == string.Empty)
+        {
+            return;
+        }
         GlobalAudioPlayer.PlaySFXAtPosition(sfx, transform.position, transform);
         // Assumes the played effect ends up as this object's first child, carrying an AudioSource.
         GlobalAudioPlayer.audioPlayer._list.Add(transform.GetChild(0).GetComponent<AudioSource>());

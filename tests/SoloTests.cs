@@ -49,6 +49,11 @@ public class SoloTests : GameTest
     {
         Scenes.Start("Level1");
         AudioSource torch = GameObject.Find("Torch").transform.GetChild(0).GetComponent<AudioSource>();
+        // An object left without an effect name has nothing to register with the sound setting.
+        GameObject silent = new GameObject("Silent");
+        new GameObject("Model").transform.SetParent(silent.transform);
+        silent.AddComponent<PlaySFXOnStart>().sfx = "";
+        Host.Run(1);
         // A missing key reads as off.
         Assert.Equal("Off", Gm.Settings_MusicText.text);
         Assert.True(BackgroundMusic.instance.GetComponent<AudioSource>().mute && torch.mute);
