@@ -694,11 +694,9 @@ public class GameManager : MonoBehaviour
                 string _seconds = WaitingDialogSecondsTime.ToString("00.00");
                 WaitingDialogSecondsText.text = (_seconds);// tutulan süre ekranda gösteriliyor
 
-                // -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen awake during the
-                // wait.
-                if(Screen.sleepTimeout != -1) // ai yi bekliyorken oyuncu aptal işlemler yaparsa diye telefon gereksiz  uykuya dalacağı için sleeptime
+                if(Screen.sleepTimeout != SleepTimeout.NeverSleep) // ai yi bekliyorken oyuncu aptal işlemler yaparsa diye telefon gereksiz  uykuya dalacağı için sleeptime
                 {
-                    Screen.sleepTimeout = -1; // sürekli açık kalsın ekran diye yapılıyor                    
+                    Screen.sleepTimeout = SleepTimeout.NeverSleep; // sürekli açık kalsın ekran diye yapılıyor                    
                 }
             }
 

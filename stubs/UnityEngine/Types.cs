@@ -122,6 +122,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class SystemInfo
     {
         /// <summary>Derived from the machine and the prefs file, so two players on one machine differ.</summary>
