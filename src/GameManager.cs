@@ -171,8 +171,8 @@ public class GameManager : MonoBehaviour
             MPExitButton.SetActive(false); //multi player exit siliniyor
             // In solo play, Online_ReadyEvents never runs, so the health bars are initialised here
             // instead.
-            OpponentImage.transform.parent.GetComponent<HealthBar>().OnEnable0();
-            PlayerImage.transform.parent.GetComponent<HealthBar>().OnEnable0();
+            OpponentImage.transform.parent.GetComponent<HealthBar>().SetFull();
+            PlayerImage.transform.parent.GetComponent<HealthBar>().SetFull();
             Loading.SetActive(false);
             PlayerNickText.text = PlayerPrefs.GetString("Nick");
             PlayerImage.sprite = GameSettings.instance.PlayerSprites[SelectedCharacterID];
@@ -450,8 +450,8 @@ public class GameManager : MonoBehaviour
             OpponentObj.name = OpponentObj.GetComponent<EnemyAI>().enemyName;
         }
 
-        // Only the local fighter gets isLocalPlayer true and the OnEnable0 setup. The remote one
-        // uses OnEnable1.
+        // Only the local fighter gets isLocalPlayer true and local control. The remote one is left
+        // to the network.
         if (!isOnlineWithAI) 
         {
             Network_Manager.instance.OnlineData.MyPlayer = PlayerObj.transform;
@@ -462,8 +462,8 @@ public class GameManager : MonoBehaviour
 
             Network_Manager.instance.OnlineData.MyPlayer.GetComponent<NetworkPlayerOptions>().isLocalPlayer = true;
 
-            Network_Manager.instance.OnlineData.MyPlayer.GetComponent<PlayerMovement>().OnEnable0();
-            Network_Manager.instance.OnlineData.MyPlayer.GetComponent<PlayerCombat>().OnEnable0();
+            Network_Manager.instance.OnlineData.MyPlayer.GetComponent<PlayerMovement>().SetLocalControl();
+            Network_Manager.instance.OnlineData.MyPlayer.GetComponent<PlayerCombat>().SetLocalControl();
 
 
             // Both human fighters get the same mass of 3000, so collisions push neither one more
@@ -482,8 +482,8 @@ public class GameManager : MonoBehaviour
 
             Network_Manager.instance.OnlineData.OpponentPlayer.GetComponent<Rigidbody>().mass = 3000;
 
-            Network_Manager.instance.OnlineData.OpponentPlayer.GetComponent<PlayerMovement>().OnEnable1();
-            Network_Manager.instance.OnlineData.OpponentPlayer.GetComponent<PlayerCombat>().OnEnable1();
+            Network_Manager.instance.OnlineData.OpponentPlayer.GetComponent<PlayerMovement>().SetNetworkControl();
+            Network_Manager.instance.OnlineData.OpponentPlayer.GetComponent<PlayerCombat>().SetNetworkControl();
 
         }
         else
@@ -498,16 +498,16 @@ public class GameManager : MonoBehaviour
             aiOnlineData.Player.GetComponent<PlayerMovement>().isLocalPlayer = true;
             aiOnlineData.Player.GetComponent<PlayerCombat>().isLocalPlayer = true;
 
-            aiOnlineData.Player.GetComponent<PlayerMovement>().OnEnable0();
-            aiOnlineData.Player.GetComponent<PlayerCombat>().OnEnable0();
+            aiOnlineData.Player.GetComponent<PlayerMovement>().SetLocalControl();
+            aiOnlineData.Player.GetComponent<PlayerCombat>().SetLocalControl();
 
         }
 
 
 
         // The health bars are initialised only after isPlayer has been assigned above.
-        OpponentImage.transform.parent.GetComponent<HealthBar>().OnEnable0();
-        PlayerImage.transform.parent.GetComponent<HealthBar>().OnEnable0();
+        OpponentImage.transform.parent.GetComponent<HealthBar>().SetFull();
+        PlayerImage.transform.parent.GetComponent<HealthBar>().SetFull();
 
 
         CameraFollow.instance.target = PlayerObj.transform;

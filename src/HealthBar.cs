@@ -5,7 +5,7 @@ public class HealthBar : MonoBehaviour
 {
     public bool isPlayer;
 
-    public void OnEnable0()
+    public void SetFull()
     {
         GetComponent<Slider>().value = 1;
     }

@@ -6,14 +6,12 @@ public class PlayerCombat : MonoBehaviour
     public bool isLocalPlayer;
     public float power;
 
-    // Local control on.
-    public void OnEnable0()
+    public void SetLocalControl()
     {
         enabled = true;
     }
 
-    // Left to the network.
-    public void OnEnable1()
+    public void SetNetworkControl()
     {
         enabled = false;
     }

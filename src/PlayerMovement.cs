@@ -7,14 +7,12 @@ public class PlayerMovement : MonoBehaviour
     public float walk;
     public float jump;
 
-    // Local control on.
-    public void OnEnable0()
+    public void SetLocalControl()
     {
         enabled = true;
     }
 
-    // Left to the network.
-    public void OnEnable1()
+    public void SetNetworkControl()
     {
         enabled = false;
     }
