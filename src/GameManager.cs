@@ -102,7 +102,7 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public bool OnlineAI_IsDeadMyPlayer = false;
    
-    public IEnumerator MP_CounterIE0; 
+    public IEnumerator MP_CounterRoutine; 
  
     private void Start()
     {
@@ -595,9 +595,9 @@ public class GameManager : MonoBehaviour
             FightAgainButton.interactable = false;
             MP_Counter_TimeOut = true;
         }
-        // Clearing the handle lets the "MP_CounterIE0 != null" checks elsewhere skip stopping a
+        // Clearing the handle lets the "MP_CounterRoutine != null" checks elsewhere skip stopping a
         // finished counter.
-        MP_CounterIE0 = null;
+        MP_CounterRoutine = null;
     }
 
 
@@ -609,8 +609,8 @@ public class GameManager : MonoBehaviour
 
         MP_Counter_2.text = ("15");
 
-        MP_CounterIE0 = MP_CounterIE();
-        StartCoroutine(MP_CounterIE0);
+        MP_CounterRoutine = MP_CounterIE();
+        StartCoroutine(MP_CounterRoutine);
 
         if (!OnlineAI_IsDeadMyPlayer)
         {
@@ -723,9 +723,9 @@ public class GameManager : MonoBehaviour
 
                 // Current is null until the counter has yielded once, so it is only stopped after
                 // it has started.
-                if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                 {
-                    StopCoroutine(MP_CounterIE0);
+                    StopCoroutine(MP_CounterRoutine);
                 }
 
                 SceneManager.LoadScene("Level" + AIOnlineData.Level.ToString());
@@ -825,9 +825,9 @@ public class GameManager : MonoBehaviour
         Debug.Log("Eşleşme başarılı\nRakip Nick: " + _opponentNick + "\nRakip ID: " + _opponentID + "\nSpawn Area: " +
        _spawnArea.ToString() + "\nTimeScale: " + _timeScale.ToString());
 
-        if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+        if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
         {
-            StopCoroutine(MP_CounterIE0);
+            StopCoroutine(MP_CounterRoutine);
         }
 
         SceneManager.LoadScene("Level" + Level.ToString());
@@ -887,9 +887,9 @@ public class GameManager : MonoBehaviour
 
                 StartCoroutine(WaitForXFrame(50, () => 
                     {
-                        if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                        if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                         {
-                            StopCoroutine(MP_CounterIE0);
+                            StopCoroutine(MP_CounterRoutine);
                         }
                         SceneManager.LoadScene("Menu");
                     }));
@@ -952,9 +952,9 @@ public class GameManager : MonoBehaviour
                     {
                         SecurityPlayerPrefs.SetInt("Ticket", GetTicket(true) - 1);
                         PlayerPrefs.Save();
-                        if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                        if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                         {
-                            StopCoroutine(MP_CounterIE0);
+                            StopCoroutine(MP_CounterRoutine);
                         }
                     }
                     catch (System.Exception EE)
@@ -1009,9 +1009,9 @@ public class GameManager : MonoBehaviour
                     return;
                 }
 
-                if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                 {
-                    StopCoroutine(MP_CounterIE0);
+                    StopCoroutine(MP_CounterRoutine);
                 }
                 WaitingDialogSecondsText.text = "00.00";
                 WaitingDialogSecondsTime = 0;
@@ -1058,9 +1058,9 @@ public class GameManager : MonoBehaviour
                 // For example, "Level7" gives 7 and loads "Level8".
                 int currentLevel = int.Parse(SceneManager.GetActiveScene().name.Substring(5)); // substring 5. den sonrasını al diyoruz o yüzden level opcaktır önce
 
-                if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                 {
-                    StopCoroutine(MP_CounterIE0);
+                    StopCoroutine(MP_CounterRoutine);
                 }
                 SceneManager.LoadScene("Level" + (currentLevel + 1));
 
@@ -1070,9 +1070,9 @@ public class GameManager : MonoBehaviour
                 {
                     AdsManager.instance.ShowInterstitial();
                 }
-                if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                 {
-                    StopCoroutine(MP_CounterIE0);
+                    StopCoroutine(MP_CounterRoutine);
                 }
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 
@@ -1089,9 +1089,9 @@ public class GameManager : MonoBehaviour
             case "Pause_MainMenu":
                 BackgroundMusic.instance.PlayOrStop(false);                
 
-                if (MP_CounterIE0 != null && MP_CounterIE0.Current != null)
+                if (MP_CounterRoutine != null && MP_CounterRoutine.Current != null)
                 {
-                    StopCoroutine(MP_CounterIE0);
+                    StopCoroutine(MP_CounterRoutine);
                 }
                 // LoadScene takes effect later, so the interstitial below still runs for solo
                 // games.

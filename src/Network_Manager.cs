@@ -161,12 +161,12 @@ public class Network_Manager : MonoBehaviour
                 case "FightAgain":
                     OnlineData.IsReceivedFightAgain = true;
                     gm.FightAgainDialog.SetActive(true);
-                    if (gm.MP_CounterIE0 != null)
+                    if (gm.MP_CounterRoutine != null)
                     {
-                        gm.StopCoroutine(gm.MP_CounterIE0);
+                        gm.StopCoroutine(gm.MP_CounterRoutine);
                     }
-                    gm.MP_CounterIE0 = gm.MP_CounterIE();
-                    gm.StartCoroutine(gm.MP_CounterIE0);
+                    gm.MP_CounterRoutine = gm.MP_CounterIE();
+                    gm.StartCoroutine(gm.MP_CounterRoutine);
                     break;
                 case "FightAgain_No":
                     gm.Loading.SetActive(false);

@@ -76,7 +76,7 @@ public class DuelTests : GameTest
 
         Do("wait 16.5");
         Assert.Equal("Fight Again (0)", Gm.MP_Counter_1.text);
-        Assert.Null(Gm.MP_CounterIE0);
+        Assert.Null(Gm.MP_CounterRoutine);
 
         Do("click Gameover_FightAgain", "wait 0.1");
         Assert.Equal(2, Tickets);
