@@ -81,19 +81,15 @@ public class BackgroundMusic : MonoBehaviour
         {
             _audio.enabled = true;
             _audio.Play();
-            float targetVolume = MaxVolume;
-
-            float _speed = Speed; 
-
-            while (_audio.volume != targetVolume)
+            while (_audio.volume != MaxVolume)
             {
                 // MoveTowards lands exactly on the target, so the != loop ends. At 0.4 per second,
                 // 0 to 0.7 takes 1.75 s of scaled time; slow motion stretches it.
-                _audio.volume = Mathf.MoveTowards(_audio.volume, targetVolume, Time.deltaTime * _speed);
+                _audio.volume = Mathf.MoveTowards(_audio.volume, MaxVolume, Time.deltaTime * Speed);
                 yield return null;
             }
 
-            if (_audio.volume == targetVolume)
+            if (_audio.volume == MaxVolume)
             {
                 IE = null;
                 yield break;
@@ -114,11 +110,9 @@ public class BackgroundMusic : MonoBehaviour
         {
             float targetVolume = 0;
 
-            float _speed = Speed;
-
             while (_audio.volume != targetVolume)
             {
-                _audio.volume = Mathf.MoveTowards(_audio.volume, targetVolume, Time.deltaTime * _speed);
+                _audio.volume = Mathf.MoveTowards(_audio.volume, targetVolume, Time.deltaTime * Speed);
                 yield return null;
             }
 

@@ -31,7 +31,7 @@ public class CharacterStats : MonoBehaviour
 
         // Children 0, 1 and 2 are the power, walk and jump sliders. Power maps to 0.7–2.25 instead
         // of the range below.
-        transform.GetChild(0).GetChild(0).GetComponent<Slider>().value = CurPower.Remap(MinPower, MaxPower, 0.7f, 2.25f); ;
+        transform.GetChild(0).GetChild(0).GetComponent<Slider>().value = CurPower.Remap(MinPower, MaxPower, 0.7f, 2.25f);
         transform.GetChild(0).GetChild(1).GetComponent<Slider>().value = CurWalk.Remap(MinWalk, MaxWalk, TargetMin, TargetMax);
         transform.GetChild(0).GetChild(2).GetComponent<Slider>().value = CurJump.Remap(MinJump, MaxJump, TargetMin, TargetMax);
     }

@@ -671,8 +671,8 @@ public class GameManager : MonoBehaviour
         MainPlayer.transform.position = pos;
         PlayerSpawnPoint.instance.SetPlayerSettings(MainPlayer, SelectedCharacterID, false);
 
-        HealthSystem healt = MainPlayer.GetComponent<HealthSystem>();
-        healt.CurrentHp = healt.MaxHp / 3;
+        HealthSystem health = MainPlayer.GetComponent<HealthSystem>();
+        health.CurrentHp = health.MaxHp / 3;
 
         CameraFollow.instance.target = MainPlayer.transform;
     }
@@ -691,8 +691,7 @@ public class GameManager : MonoBehaviour
             if (WaitingDialogSecondsTime < (RandomConAiTime))
             {
                 WaitingDialogSecondsTime += Time.deltaTime; // süre tutuluyor
-                string _seconds = WaitingDialogSecondsTime.ToString("00.00");
-                WaitingDialogSecondsText.text = (_seconds);// tutulan süre ekranda gösteriliyor
+                WaitingDialogSecondsText.text = WaitingDialogSecondsTime.ToString("00.00");// tutulan süre ekranda gösteriliyor
 
                 if(Screen.sleepTimeout != SleepTimeout.NeverSleep) // ai yi bekliyorken oyuncu aptal işlemler yaparsa diye telefon gereksiz  uykuya dalacağı için sleeptime
                 {
@@ -702,8 +701,7 @@ public class GameManager : MonoBehaviour
 
             if (WaitingDialogSecondsTime >= RandomConAiTime )
             {
-                string _seconds = RandomConAiTime.ToString("00.00");
-                WaitingDialogSecondsText.text = (_seconds);
+                WaitingDialogSecondsText.text = RandomConAiTime.ToString("00.00");
 
                 Debug.Log("Yapay zeka ya karşı savaşacak şimdi!!: "+RandomConAiTime.ToString());
                 if (!Network_Manager.PlayerIsDisconnectedFromServer)
@@ -730,8 +728,7 @@ public class GameManager : MonoBehaviour
 
                 SceneManager.LoadScene("Level" + AIOnlineData.Level.ToString());
 
-                _seconds = RandomConAiTime.ToString("00.00");
-                WaitingDialogSecondsText.text = (_seconds);
+                WaitingDialogSecondsText.text = RandomConAiTime.ToString("00.00");
                 // The wait flag is cleared here, so this block runs once per search.
                 isStartedMultiplayerWaitingOpponentTime = false;
             }
