@@ -148,7 +148,7 @@ public class Network_Manager : MonoBehaviour
                 case "Matched":
                     OpponentIsLeavedFromMatch = false;
                     OnlineData.IsReceivedFightAgain = false;
-                    gm.OnMatched(int.Parse(parts[1]), (SpawnArea)System.Enum.Parse(typeof(SpawnArea), parts[2]), int.Parse(parts[3]),
+                    gm.OnMatched(int.Parse(parts[1]), System.Enum.Parse<SpawnArea>(parts[2]), int.Parse(parts[3]),
                         parts[4], parts[5], float.Parse(parts[6], CultureInfo.InvariantCulture));
                     break;
                 case "Ready":
